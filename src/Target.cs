@@ -1,0 +1,94 @@
+using UnityEngine;
+
+/// <summary>
+/// A hit zone on a dinosaur; an inner zone forwards damage to the Target on its parent.
+/// </summary>
+public class Target : MonoBehaviour {
+
+	public bool isMainTarget;
+	public bool isHeadHit;
+	public bool isBodyHit;
+	public GameObject parentObj;
+	public float health;
+	public bool isHostage;
+	public bool isInner;
+	public bool hostageHit;
+	public bool onBronto;
+
+	void Start () {
+		hostageHit = false;
+	}
+
+	public void Hit (int num) {
+		// Once a hostage has been hit, this target takes no more damage.
+		if (!hostageHit) {
+			// Inner zones require a Target on the parent object; transform.parent must not be
+			// null.
+			Target targetInner = transform.parent.gameObject.GetComponent<Target> ();
+			//PASSIVE
+			if (isInner) {
+				if (isHostage) {
+					targetInner.hostageHit = true;
+					LevelManager.Instance.ShowPopUp (3);
+				} else {
+					if (onBronto) {
+						gameObject.transform.parent.parent.GetComponent<BrontoScript> ().ActiveMove ();
+					} else {
+						gameObject.GetComponent<Movement> ().ActiveMove ();
+					}
+					if (targetInner.health > 0) {
+						// Damage is always doubled gun damage, for inner and head hits alike.
+						targetInner.health = targetInner.health - (GunHanddle.instance.CurrentGun.damage*2);
+					}
+					if (health <= 0) {
+						targetInner.isBodyHit = true;
+						// An inner zone at zero health makes the parent score the kill as a body
+						// hit with num 0, skipping the headshot branch.
+						targetInner.Hit (0);
+					}
+				}
+			}  else {
+				//ACTVE
+				if (onBronto) {
+					gameObject.transform.parent.GetComponent<BrontoScript> ().ActiveMove ();
+				} else {
+					gameObject.GetComponent<Movement> ().ActiveMove ();
+				}
+				if (num == 1) {
+					if (health > 0) {
+						health = health - (GunHanddle.instance.CurrentGun.damage*2);
+					}
+					if (health <= 0) {
+						isHeadHit = true;
+						isBodyHit = true;
+						LevelManager.Instance.ShowPopUp (2);
+						if (onBronto) {
+							gameObject.transform.parent.GetComponent<BrontoScript> ().DeathCall ();
+						} else {
+							gameObject.GetComponent<Movement> ().DeathCall ();
+
+						}
+					}
+				}
+				// Kill counters rise on every hit that lands once health is at or below zero;
+				// parentObj stays alive for 0.5 s after.
+				if (health <= 0) {
+					if (isMainTarget) {
+						LevelManager.Instance.currMainTask++;
+					}
+					if (isBodyHit) {
+						LevelManager.Instance.currKills++;
+					}
+					if (isHeadHit) {
+						LevelManager.Instance.currheadShots++;
+					}
+					Destroy (parentObj, 0.5f);
+				}
+			}
+		}
+	}
+
+	void Update () {
+
+	}
+}
