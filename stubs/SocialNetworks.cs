@@ -1,0 +1,7 @@
+// Stand-in for the phone's share sheet: prints what would be shared.
+public static class SocialNetworks {
+
+	public static void ShareURL (string title, string url) {
+		System.Console.WriteLine ("[share] " + title + " " + url);
+	}
+}
