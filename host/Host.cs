@@ -90,6 +90,10 @@ public class Host {
 	void Show () {
 		List<GameObject> active = GameObject.all.Where (go => go.activeInHierarchy).ToList ();
 		Console.WriteLine ("state: " + (GameManager.Instance ? GameManager.Instance.mainstate.ToString () : "-"));
+		if (energymenager.Instance) {
+			Console.WriteLine ("energy: " + energymenager.Instance.playerenergy + "; moving: " + string.Join (", ", active
+				.Where (go => go.GetComponent<Movement> ()?.isActive == true || go.GetComponent<BrontoScript> ()?.isMoving == true).Select (go => go.name)));
+		}
 		Console.WriteLine ("active: " + string.Join (", ", active.Where (go => !go.components.Any (c => c is Text || c is Image || c is AudioSource)).Select (go => go.name)));
 		foreach (Text text in active.Select (go => go.GetComponent<Text> ()).Where (t => t && t.text != "")) {
 			Console.WriteLine ("  " + text.name + ": " + text.text + (text.color == Color.black ? " (black)" : ""));

@@ -151,6 +151,7 @@ public class WeaponManager : MonoBehaviour {
 
 	public void EquipGun () {
 		weaponsLoadingPanel.SetActive (true);
+		LevelLoad ();
 	}
 
 	/// <summary>

@@ -35,5 +35,8 @@ public class energymenager : MonoBehaviour
     }
     public void hit () {
         playerenergy -= 10;
+        if (playerenergy <= 0) {
+            gameover ();
+        }
     }
 }
