@@ -164,8 +164,7 @@ public class Host {
 				Target[] dino = Dino (level, "dino" + n, "dino" + n + " body", 100);
 				dino [0].isMainTarget = true;
 				Walk (dino [0], 2);
-				// The inner zone's own Movement stands still; the head's walks for the dinosaur.
-				Walk (dino [1], 0);
+				Walk (dino [1], 2);
 			}
 			Target[] bronto = Dino (level, "bronto", "bronto body", 300);
 			bronto [0].parentObj.AddComponent<BrontoScript> ();
@@ -183,7 +182,7 @@ public class Host {
 		Target head = Child (dino, name + " head").AddComponent<Target> ();
 		Target body = Child (head.gameObject, inner).AddComponent<Target> ();
 		head.parentObj = body.parentObj = dino;
-		head.health = health;
+		head.health = body.health = health;
 		body.isInner = true;
 		return new[] { head, body };
 	}

@@ -79,7 +79,7 @@ public class GUIManager : MonoBehaviour {
 	/////////////////////////  loadingscreen
 	public void ActiveLoading(float time){
 		loadingObj.SetActive (true);
-		Invoke ("DeactiveLoadingScreen", 3f); 
+		Invoke ("DeactiveLoadingScreen", time);
 
 	}
 	private void DeactiveLoadingScreen(){

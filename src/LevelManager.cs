@@ -52,6 +52,8 @@ public class LevelManager : MonoBehaviour {
 			check	 =false;
 			
 			int coins=0;
+			// The season played, read before LevelComplete can move it on to the next one.
+			int indexChp = MissionsManager.Instance.indexChp;
 			if (currMainTask >= requiredMainTask) {
 			MissionsManager.Instance.ticks [0].SetActive (true);
 			MissionsManager.Instance.cross [0].SetActive (false);
@@ -59,7 +61,7 @@ public class LevelManager : MonoBehaviour {
 			GUIManager.Instance.LevelComplete ();
 			// Reward grows with chapter: with indexChp 2, the main task gives 100*3 = 300 and the
 			// kills bonus 50*3 = 150, so 450 in total.
-			coins+=100*(MissionsManager.Instance.indexChp+1);
+			coins+=100*(indexChp+1);
 			}
 			else {
 				MissionsManager.Instance.ticks [0].SetActive (false);
@@ -67,7 +69,7 @@ public class LevelManager : MonoBehaviour {
 				GUIManager.Instance.GameOver();		
 			}
 			if (currKills>=requiredKills){
-				coins+=50*(MissionsManager.Instance.indexChp+1);
+				coins+=50*(indexChp+1);
 				MissionsManager.Instance.ticks [1].SetActive (true);
 				MissionsManager.Instance.cross [1].SetActive (false);
 			}

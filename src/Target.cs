@@ -14,6 +14,7 @@ public class Target : MonoBehaviour {
 	public bool isInner;
 	public bool hostageHit;
 	public bool onBronto;
+	bool isDead;
 
 	void Start () {
 		hostageHit = false;
@@ -40,10 +41,10 @@ public class Target : MonoBehaviour {
 						// Damage is always doubled gun damage, for inner and head hits alike.
 						targetInner.health = targetInner.health - (GunHanddle.instance.CurrentGun.damage*2);
 					}
-					if (health <= 0) {
+					if (targetInner.health <= 0) {
 						targetInner.isBodyHit = true;
-						// An inner zone at zero health makes the parent score the kill as a body
-						// hit with num 0, skipping the headshot branch.
+						// A parent at zero health scores the kill as a body hit with num 0,
+						// skipping the headshot branch.
 						targetInner.Hit (0);
 					}
 				}
@@ -70,9 +71,10 @@ public class Target : MonoBehaviour {
 						}
 					}
 				}
-				// Kill counters rise on every hit that lands once health is at or below zero;
-				// parentObj stays alive for 0.5 s after.
-				if (health <= 0) {
+				// Kill counters rise once, on the hit that brings health to zero or below; parentObj
+				// stays alive for 0.5 s after.
+				if (health <= 0 && !isDead) {
+					isDead = true;
 					if (isMainTarget) {
 						LevelManager.Instance.currMainTask++;
 					}

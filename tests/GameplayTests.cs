@@ -78,6 +78,8 @@ public class GameplayTests : HostTest {
 		Assert.True (LevelManager.Instance.headShot.activeSelf);
 		LevelManager level = LevelManager.Instance;
 		Assert.Equal ((1, 1, 1), (level.currMainTask, level.currKills, level.currheadShots));
+		Shoot ("dino1 head", 1);
+		Assert.Equal ((1, 1, 1), (level.currMainTask, level.currKills, level.currheadShots));
 		Run ("wait 0.5");
 		Assert.False (GameObject.Find ("dino1"));
 	}
@@ -87,8 +89,8 @@ public class GameplayTests : HostTest {
 		StartMission (1);
 		Shoot ("dino1 body", 2);
 		Assert.Equal (20, Zone ("dino1 head").health);
-		Assert.True (Zone ("dino1 head").GetComponent<Movement> ().isActive);
-		Shoot ("dino1 body", 1);
+		Assert.True (Zone ("dino1 body").GetComponent<Movement> ().isActive);
+		Shoot ("dino1 body", 2);
 		LevelManager level = LevelManager.Instance;
 		Assert.Equal ((1, 1, 0), (level.currMainTask, level.currKills, level.currheadShots));
 		Assert.False (level.headShot.activeSelf);
