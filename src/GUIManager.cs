@@ -23,7 +23,7 @@ public class GUIManager : MonoBehaviour {
 		instance=this;
 
 		// Keeps the screen on during play, where the player may hold still without touching it.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 	}
 
@@ -223,7 +223,7 @@ public class GUIManager : MonoBehaviour {
 
 		// The action camera is disabled so it stops moving behind the pause panel, and the
 		// reference is kept so OnResume can turn it back on.
-		obj = FindObjectOfType<AS_ActionCamera>()as AS_ActionCamera;
+		obj = FindObjectOfType<AS_ActionCamera>();
 		if (obj) {
 			obj.enabled = false;
 		}

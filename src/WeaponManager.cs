@@ -118,11 +118,11 @@ public class WeaponManager : MonoBehaviour {
 		weaponObjs [indexWeapon].SetActive (true);
 
 		// Bars are fractions of fixed maxima, e.g. clip size 5 fills 5/10 = 0.5.
-		weaponsAttributes [0].fillAmount = clipSizeGuns [indexWeapon] / (float)10 ;
-		weaponsAttributes [1].fillAmount = (indexWeapon+1) / (float)6 ;
-		weaponsAttributes [2].fillAmount = (indexWeapon+1) / (float)7 ;
-		weaponsAttributes [3].fillAmount = (indexWeapon+1) / (float)9;
-		weaponsAttributes [4].fillAmount = (indexWeapon+1) / (float)8;
+		weaponsAttributes [0].fillAmount = clipSizeGuns [indexWeapon] / 10f ;
+		weaponsAttributes [1].fillAmount = (indexWeapon+1) / 6f ;
+		weaponsAttributes [2].fillAmount = (indexWeapon+1) / 7f ;
+		weaponsAttributes [3].fillAmount = (indexWeapon+1) / 9f;
+		weaponsAttributes [4].fillAmount = (indexWeapon+1) / 8f;
 		clipsWeaponScreenText.text = clipSizeGuns [indexWeapon].ToString();
 		// Integer division: 25 rounds with a clip of 10 shows 2 magazines.
 		magazinesWeaponScreenText.text = (totalAmmoGuns [indexWeapon] / clipSizeGuns [indexWeapon]).ToString();
