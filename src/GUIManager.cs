@@ -75,7 +75,7 @@ public class GUIManager : MonoBehaviour {
 	public GameObject WeaponsLoading;
 	public GameObject GameLoading;
 
-	AS_ActionCamera obj;
+	AS_ActionCamera actionCamera;
 	/////////////////////////  loadingscreen
 	public void ActiveLoading(float time){
 		loadingObj.SetActive (true);
@@ -195,10 +195,10 @@ public class GUIManager : MonoBehaviour {
 		SoundManager.Instance.OnResume_GameStart_Restart ();
 
 
-		// obj is only set by OnPause; resuming without a prior pause leaves it null and skips
-		// this.
-		if (obj) {
-			obj.enabled = true;
+		// actionCamera is only set by OnPause; resuming without a prior pause leaves it null and
+		// skips this.
+		if (actionCamera) {
+			actionCamera.enabled = true;
 		}
 
 
@@ -223,9 +223,9 @@ public class GUIManager : MonoBehaviour {
 
 		// The action camera is disabled so it stops moving behind the pause panel, and the
 		// reference is kept so OnResume can turn it back on.
-		obj = FindObjectOfType<AS_ActionCamera>();
-		if (obj) {
-			obj.enabled = false;
+		actionCamera = FindObjectOfType<AS_ActionCamera>();
+		if (actionCamera) {
+			actionCamera.enabled = false;
 		}
 		
 	}

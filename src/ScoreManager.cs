@@ -37,10 +37,10 @@ public class ScoreManager : MonoBehaviour
 	/// Formats seconds as mm:ss with zero padding, e.g. 125 gives "02:05"; from 600 on minutes use
 	/// as many digits as needed.
 	/// </summary>
-	public string GetTimeString (int timeTkn)
+	public string GetTimeString (int totalSeconds)
 	{
-		int minutes = timeTkn / 60;
-		int seconds = timeTkn % 60;
+		int minutes = totalSeconds / 60;
+		int seconds = totalSeconds % 60;
 		if (seconds < 10 && minutes < 10) {
 			timeString = "0" + minutes.ToString () + ":0" + seconds.ToString ();
 		} else if (seconds > 9 && minutes < 10) {

@@ -25,11 +25,11 @@ public class Target : MonoBehaviour {
 		if (!hostageHit) {
 			// Inner zones require a Target on the parent object; transform.parent must not be
 			// null.
-			Target targetInner = transform.parent.gameObject.GetComponent<Target> ();
+			Target parentTarget = transform.parent.gameObject.GetComponent<Target> ();
 			//PASSIVE
 			if (isInner) {
 				if (isHostage) {
-					targetInner.hostageHit = true;
+					parentTarget.hostageHit = true;
 					LevelManager.Instance.ShowPopUp (3);
 				} else {
 					if (onBronto) {
@@ -37,15 +37,15 @@ public class Target : MonoBehaviour {
 					} else {
 						gameObject.GetComponent<Movement> ().ActiveMove ();
 					}
-					if (targetInner.health > 0) {
+					if (parentTarget.health > 0) {
 						// Damage is always doubled gun damage, for inner and head hits alike.
-						targetInner.health = targetInner.health - (GunHanddle.instance.CurrentGun.damage*2);
+						parentTarget.health = parentTarget.health - (GunHanddle.instance.CurrentGun.damage*2);
 					}
-					if (targetInner.health <= 0) {
-						targetInner.isBodyHit = true;
+					if (parentTarget.health <= 0) {
+						parentTarget.isBodyHit = true;
 						// A parent at zero health scores the kill as a body hit with num 0,
 						// skipping the headshot branch.
-						targetInner.Hit (0);
+						parentTarget.Hit (0);
 					}
 				}
 			}  else {

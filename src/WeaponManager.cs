@@ -41,21 +41,21 @@ public class WeaponManager : MonoBehaviour {
 	/// weapon, e.g. season 1 with locks 4 gives weapon 3.
 	/// </summary>
 	public void CheckWeapons(int flag){
-		int tempchp = PlayerPrefs.GetInt ("chapter", 0);
+		int savedChapter = PlayerPrefs.GetInt ("chapter", 0);
 		if (PlayerPrefs.GetInt ("locks", 1) > 3) {
-			if (tempchp == 0) {
+			if (savedChapter == 0) {
 				PlayerPrefs.SetInt ("weapon", 1);
-			}else if (tempchp == 1) {
+			}else if (savedChapter == 1) {
 				PlayerPrefs.SetInt ("weapon", 3);
-			}else if (tempchp == 2) {
+			}else if (savedChapter == 2) {
 				PlayerPrefs.SetInt ("weapon", 4);
 			}
 		} else {
-			if (tempchp == 0) {
+			if (savedChapter == 0) {
 				PlayerPrefs.SetInt ("weapon", 0);
-			}else if (tempchp == 1) {
+			}else if (savedChapter == 1) {
 				PlayerPrefs.SetInt ("weapon", 2);
-			}else if (tempchp == 2) {
+			}else if (savedChapter == 2) {
 				PlayerPrefs.SetInt ("weapon", 4);
 			}
 		}
